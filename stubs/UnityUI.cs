@@ -1,0 +1,38 @@
+// Stand-in for Unity's UI controls (UnityEngine.UI) and its ad service (UnityEngine.Advertisements), as far
+// as src/ calls them. The ad service is not rebuilt: it is ready at once and logs the ad it would show.
+using System;
+
+namespace UnityEngine.UI
+{
+	public class Text : Component
+	{
+		public string text = "";
+	}
+
+	public class Button : Component
+	{
+		public bool interactable = true;
+	}
+
+	public class Slider : Component
+	{
+		public float minValue, maxValue = 1f;
+		float sliderValue;
+
+		public float value { get { return sliderValue; } set { sliderValue = Math.Max(minValue, Math.Min(maxValue, value)); } }
+	}
+
+	public class InputField : Component
+	{
+		public string text = "";
+	}
+}
+
+namespace UnityEngine.Advertisements
+{
+	public static class Advertisement
+	{
+		public static bool IsReady() { return true; }
+		public static void Show() { Debug.Log("Unity ad shown"); }
+	}
+}
