@@ -59,7 +59,7 @@ public class GUIFirstDirect : MonoBehaviour {
 				isLeft=true;
 				GetComponent<Animator>().Play (RightWalk);
 			}
-			else if(move.joystickAxis.x < 2)
+			else if(move.joystickAxis.x < -2)
 			{
 				isLeft=true;
 				GetComponent<Animator>().Play (LeftWalk);

@@ -51,7 +51,7 @@ public int highScore;
 		score +=scorevalue;
 		Debug.Log ("increase score" + score);
 
-		PlayerPrefs.SetInt("HighScore",PlayerPrefs.GetInt(highScoreKey)+score);
+		PlayerPrefs.SetInt("totalScore",PlayerPrefs.GetInt("totalScore")+scorevalue);
 
 		Debug.Log ("my score  =" + highScore);
 		scoretext.text = score.ToString();

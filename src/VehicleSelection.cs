@@ -51,7 +51,7 @@ public class VehicleSelection : MonoBehaviour {
 
 		isLocked = false;
 
-		totalEarningTxt.transform.GetComponent<TextMesh>().text = " $" + PlayerPrefs.GetInt("HighScore") + " ";
+		totalEarningTxt.transform.GetComponent<TextMesh>().text = " $" + PlayerPrefs.GetInt("totalScore") + " ";
 
 		// Vehicle1 is forced unlocked, so index 0 is never shown as locked.
 		PlayerPrefs.SetInt("Vehicle1", 1);
@@ -179,22 +179,22 @@ public class VehicleSelection : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Cash must exceed the price strictly: with totalScore 500 and a price of 500 the cash dialog
-	/// opens instead. The unlock dialog rises to y -1 here and drops to y -8 when closed.
+	/// Cash that covers the price raises the unlock dialog, else the cash dialog opens. The unlock
+	/// dialog rises to y -1 here and drops to y -8 when closed.
 	/// </summary>
 	void showDialogs()
 	{
-			if(selectedVehicle == 1 && PlayerPrefs.GetInt("totalScore") > Vehicle2Price && PlayerPrefs.GetInt("Vehicle2") == 0)
+			if(selectedVehicle == 1 && PlayerPrefs.GetInt("totalScore") >= Vehicle2Price && PlayerPrefs.GetInt("Vehicle2") == 0)
 			{
 				iTween.MoveTo(unlockDialog, iTween.Hash("y",-1f, "easeType", iTween.EaseType.easeOutBack, "loopType",iTween.LoopType.none, "time", 1f));
 			}
 
-			else if (selectedVehicle == 2 && PlayerPrefs.GetInt("totalScore") > Vehicle3Price && PlayerPrefs.GetInt("Vehicle3") == 0)
+			else if (selectedVehicle == 2 && PlayerPrefs.GetInt("totalScore") >= Vehicle3Price && PlayerPrefs.GetInt("Vehicle3") == 0)
 			{
 				iTween.MoveTo(unlockDialog, iTween.Hash("y",-1f, "easeType", iTween.EaseType.easeOutBack, "loopType",iTween.LoopType.none, "time", 1f));
 			}
 
-			else if (selectedVehicle == 3 && PlayerPrefs.GetInt("totalScore") > Vehicle4Price && PlayerPrefs.GetInt("Vehicle4") == 0)
+			else if (selectedVehicle == 3 && PlayerPrefs.GetInt("totalScore") >= Vehicle4Price && PlayerPrefs.GetInt("Vehicle4") == 0)
 			{
 				iTween.MoveTo(unlockDialog, iTween.Hash("y",-1f, "easeType", iTween.EaseType.easeOutBack, "loopType",iTween.LoopType.none, "time", 1f));
 			}
@@ -211,7 +211,7 @@ public class VehicleSelection : MonoBehaviour {
 	/// </summary>
 	void unlockFunction()
 	{
-			if(selectedVehicle == 1 && PlayerPrefs.GetInt("totalScore") > Vehicle2Price)
+			if(selectedVehicle == 1 && PlayerPrefs.GetInt("totalScore") >= Vehicle2Price)
 			{
 				PlayerPrefs.SetInt("totalScore",PlayerPrefs.GetInt("totalScore") - Vehicle2Price );
 
@@ -220,7 +220,7 @@ public class VehicleSelection : MonoBehaviour {
 				isLocked = true;
 			}
 
-			if(selectedVehicle == 2 && PlayerPrefs.GetInt("totalScore") > Vehicle3Price)
+			if(selectedVehicle == 2 && PlayerPrefs.GetInt("totalScore") >= Vehicle3Price)
 			{
 				PlayerPrefs.SetInt("totalScore",PlayerPrefs.GetInt("totalScore") - Vehicle3Price );
 
@@ -228,7 +228,7 @@ public class VehicleSelection : MonoBehaviour {
 
 				isLocked = true;
 			}
-			if(selectedVehicle == 3 && PlayerPrefs.GetInt("totalScore") > Vehicle4Price)
+			if(selectedVehicle == 3 && PlayerPrefs.GetInt("totalScore") >= Vehicle4Price)
 			{
 				PlayerPrefs.SetInt("totalScore",PlayerPrefs.GetInt("totalScore") - Vehicle4Price );
 				

@@ -25,8 +25,8 @@ public class enemyManager : MonoBehaviour {
 	
 	void Spawn () 
 	{
-		// <= gives numberofEnimies+1 spawns. With 5, Counter runs 0 to 5, so six enemies appear.
-		if(Counter <= numberofEnimies){
+		// Spawns until numberofEnimies have come. With 5, Counter runs 0 to 4, so five enemies appear.
+		if(Counter < numberofEnimies){
 		
 			// Find a random index between zero and one less than the number of spawn points.
 			int spawnPointIndex = Random.Range (0, spawnPoints.Length);
