@@ -547,8 +547,11 @@ namespace UnityEngine
 			return go;
 		}
 
+		// A level load takes effect at the end of the frame that asks for it; one asked for between frames
+		// (by the host) takes effect before the next frame runs.
 		public static void Frame(float seconds)
 		{
+			Load();
 			Time.deltaTime = seconds * Time.timeScale;
 			time += Time.deltaTime;
 			frame++;
@@ -578,19 +581,22 @@ namespace UnityEngine
 					doomed.Remove(d);
 					Kill(d.Key);
 				}
-			if (pendingLoad != null)
-			{
-				foreach (GameObject go in scene.ToArray()) Kill(go);
-				doomed.Clear();
-				Application.loadedLevel = pendingLoad.Value;
-				pendingLoad = null;
-				building = true;
-				scenes[Application.loadedLevel].Value();
-				building = false;
-				Sync();
-			}
+			Load();
 			Input.wasHeld = Input.mouseButton;
 			Input.key = KeyCode.None;
+		}
+
+		static void Load()
+		{
+			if (pendingLoad == null) return;
+			foreach (GameObject go in scene.ToArray()) Kill(go);
+			doomed.Clear();
+			Application.loadedLevel = pendingLoad.Value;
+			pendingLoad = null;
+			building = true;
+			scenes[Application.loadedLevel].Value();
+			building = false;
+			Sync();
 		}
 
 		static List<MonoBehaviour> Scripts() { return scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
