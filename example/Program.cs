@@ -24,7 +24,7 @@ public static class Program
 		while (!Host.quit && (line = Console.ReadLine()) != null)
 		{
 			Console.WriteLine("> " + line);
-			try { Run(line.Split(' ')); }
+			try { Run(line); }
 			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
 			{
 				Console.WriteLine("not understood: " + line);
@@ -33,8 +33,12 @@ public static class Program
 		PlayerPrefs.Save();
 	}
 
-	static void Run(string[] w)
+	/// <summary>
+	/// Carries out one command line (README lists them); the tests play the game through it too.
+	/// </summary>
+	public static void Run(string line)
 	{
+		string[] w = line.Split(' ');
 		GameObject target = w.Length > 1 ? GameObject.Find(w[1]) : null;
 		if (target == null && new[] { "send", "type", "tap", "move" }.Contains(w[0]))
 		{
