@@ -137,7 +137,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
 		internal override bool gone { get { return gameObject.destroyed; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
@@ -240,7 +239,7 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
 
-		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
+		public Transform parent { get { return parentTransform; } }
 
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
@@ -496,17 +495,15 @@ namespace UnityEngine
 		public AudioClip(string name) { this.name = name; }
 	}
 
-	// A one-shot counts as playing for one second of game time.
+	// A one-shot counts as playing for one second of game time; each is logged.
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		float until;
 
 		public bool isPlaying { get { return Host.time < until; } }
 
 		public void PlayOneShot(AudioClip clip)
 		{
-			this.clip = clip;
 			until = Host.time + 1f;
 			Debug.Log("Sound: " + clip.name);
 		}

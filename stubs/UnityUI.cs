@@ -16,10 +16,10 @@ namespace UnityEngine.UI
 
 	public class Slider : Component
 	{
-		public float minValue, maxValue = 1f;
+		public float maxValue = 1f;
 		float sliderValue;
 
-		public float value { get { return sliderValue; } set { sliderValue = Math.Max(minValue, Math.Min(maxValue, value)); } }
+		public float value { get { return sliderValue; } set { sliderValue = Math.Max(0f, Math.Min(maxValue, value)); } }
 	}
 
 	public class InputField : Component
