@@ -39,9 +39,10 @@ public static class Scenes
 		return Obj(name, active, parent).AddComponent<T>();
 	}
 
-	static GameObject[] Objs(string name, int count, bool active)
+	// Array items: only the first is shown, and only when firstShown is set.
+	static GameObject[] Objs(string name, int count, bool firstShown)
 	{
-		return Enumerable.Range(0, count).Select(i => Obj(name + i, active && i == 0)).ToArray();
+		return Enumerable.Range(0, count).Select(i => Obj(name + i, firstShown && i == 0)).ToArray();
 	}
 
 	static GameObject Tappable(string name, float x, float y, GameObject parent = null)
