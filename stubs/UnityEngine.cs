@@ -161,7 +161,7 @@ namespace UnityEngine
 	{
 		class Routine { public IEnumerator it; public float until; public int frame; }
 		class Timer { public string method; public float next, rate; }
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		List<Routine> routines = new List<Routine>();
 		List<Timer> timers = new List<Timer>();
 		internal bool awoken, enabledSent, started;
@@ -179,7 +179,7 @@ namespace UnityEngine
 		internal bool Call(string methodName, object value, out object result)
 		{
 			result = null;
-			string key = GetType().FullName + "." + methodName;
+			(Type, string) key = (GetType(), methodName);
 			if (!methods.TryGetValue(key, out MethodInfo m))
 				methods[key] = m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null) return false;
@@ -218,7 +218,7 @@ namespace UnityEngine
 
 		internal void StopCoroutines() { routines.Clear(); }
 
-		internal void RunTimers()
+		internal void RunRoutinesAndTimers()
 		{
 			foreach (Routine r in routines.ToArray())
 				if (routines.Contains(r) && r.frame < Host.frame && Host.time >= r.until) Step(r, false);
@@ -560,7 +560,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour b in Scripts())
 				if (b.started && b.gameObject.activeInHierarchy && !b.gameObject.destroyed) b.Call("Update", null, out object _);
-			foreach (MonoBehaviour b in Scripts()) b.RunTimers();
+			foreach (MonoBehaviour b in Scripts()) b.RunRoutinesAndTimers();
 			if (Time.deltaTime > 0)
 			{
 				Collider[] colliders = (Collider[])Object.FindObjectsOfType(typeof(Collider));
