@@ -54,12 +54,12 @@ public class GUIFirstDirect : MonoBehaviour {
 			{
 				GetComponent<Animator>().Play (WalkAnimation);
 			}
-			else if(move.joystickAxis.x > 2)
+			else if(move.joystickAxis.x > 0.1f)
 			{
 				isLeft=true;
 				GetComponent<Animator>().Play (RightWalk);
 			}
-			else if(move.joystickAxis.x < -2)
+			else if(move.joystickAxis.x < -0.1f)
 			{
 				isLeft=true;
 				GetComponent<Animator>().Play (LeftWalk);

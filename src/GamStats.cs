@@ -113,10 +113,10 @@ public class GamStats : MonoBehaviour
 	}
 	
 	IEnumerator ShowUnityAdWhenReady() {
-		// Checks every half second until a Unity ad is ready, then shows it.
+		// Checks every half second of real time (the pause menu stops scaled time) until a Unity ad is ready, then shows it.
 		while (!Advertisement.IsReady())
 			 
-			yield return new WaitForSeconds(0.5f);
+			yield return new WaitForSecondsRealtime(0.5f);
 		
 		Advertisement.Show();
 	}

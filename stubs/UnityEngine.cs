@@ -157,9 +157,15 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	// Waits on real time, which goes on while timeScale is 0.
+	public class WaitForSecondsRealtime : WaitForSeconds
+	{
+		public WaitForSecondsRealtime(float seconds) : base(seconds) { }
+	}
+
 	public class MonoBehaviour : Behaviour
 	{
-		class Routine { public IEnumerator it; public float until; public int frame; }
+		class Routine { public IEnumerator it; public float until; public int frame; public bool real; }
 		class Timer { public string method; public float next, rate; }
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		List<Routine> routines = new List<Routine>();
@@ -204,7 +210,8 @@ namespace UnityEngine
 				return;
 			}
 			WaitForSeconds wait = r.it.Current as WaitForSeconds;
-			r.until = Host.time + (wait == null ? 0 : wait.seconds);
+			r.real = wait is WaitForSecondsRealtime;
+			r.until = (r.real ? Host.realtime : Host.time) + (wait == null ? 0 : wait.seconds);
 			r.frame = Host.frame;
 			if (add) routines.Add(r);
 		}
@@ -221,7 +228,7 @@ namespace UnityEngine
 		internal void RunRoutinesAndTimers()
 		{
 			foreach (Routine r in routines.ToArray())
-				if (routines.Contains(r) && r.frame < Host.frame && Host.time >= r.until) Step(r, false);
+				if (routines.Contains(r) && r.frame < Host.frame && (r.real ? Host.realtime : Host.time) >= r.until) Step(r, false);
 			foreach (Timer t in timers.ToArray())
 				if (gameObject.activeInHierarchy && Host.time >= t.next)
 				{
@@ -375,7 +382,8 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode k) { return key == k; }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseButton; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && wasHeld && !mouseButton; }
-		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
+		// An axis runs from -1 to 1, however far the stick is pushed.
+		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? Math.Max(-1f, Math.Min(1f, v)) : 0f; }
 	}
 
 	public enum ScreenOrientation { Portrait, LandscapeLeft }
@@ -528,7 +536,7 @@ namespace UnityEngine
 		internal static readonly List<KeyValuePair<GameObject, float>> doomed = new List<KeyValuePair<GameObject, float>>();
 		internal static int? pendingLoad;
 		internal static int frame;
-		internal static float time;
+		internal static float time, realtime;
 		static bool building;
 		public static bool quit;
 
@@ -551,6 +559,7 @@ namespace UnityEngine
 			Load();
 			Time.deltaTime = seconds * Time.timeScale;
 			time += Time.deltaTime;
+			realtime += seconds;
 			frame++;
 			foreach (MonoBehaviour b in Scripts())
 				if (!b.started && b.gameObject.activeInHierarchy)

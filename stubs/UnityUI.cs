@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI controls (UnityEngine.UI) and its ad service (UnityEngine.Advertisements), as far
-// as src/ calls them. The ad service is not rebuilt: it is ready at once and logs the ad it would show.
+// as src/ calls them. The ad service is not rebuilt: it is ready unless a test says otherwise and logs the ad
+// it would show.
 using System;
 
 namespace UnityEngine.UI
@@ -32,7 +33,9 @@ namespace UnityEngine.Advertisements
 {
 	public static class Advertisement
 	{
-		public static bool IsReady() { return true; }
+		public static bool ready = true;
+
+		public static bool IsReady() { return ready; }
 		public static void Show() { Debug.Log("Unity ad shown"); }
 	}
 }

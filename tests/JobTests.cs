@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 using static Play;
 
@@ -151,6 +152,12 @@ public class JobTests
 		Assert.False(Shown("PauseMenu"));
 		Assert.True(Shown("audio_Obj"));
 		Assert.Equal(1f, Time.timeScale);
+		Advertisement.ready = false;
+		Cmd("send GamStats BtnAction Pause");
+		Advertisement.ready = true;
+		Run(0.6f);
+		Assert.Equal(2, Logged("Unity ad shown"));
+		Cmd("send GamStats BtnAction Resume");
 		Cmd("send GamStats LoadMenu 1");
 		Cmd("send GamStats BtnAction Next");
 		Assert.Equal(5, Application.loadedLevel);
@@ -271,15 +278,15 @@ public class JobTests
 		Animator animator = Find("GUIFirstDirect").GetComponent<Animator>();
 		Cmd("stick 0 1");
 		Assert.Equal("Walk", animator.playing);
-		Cmd("stick 3 0");
+		Cmd("stick 1 0");
 		Assert.Equal("RightWalk", animator.playing);
 		Cmd("stick 0 1");
 		Assert.Equal("RightWalk", animator.playing);
 		Cmd("stick 0 0");
 		Assert.Equal("Idle", animator.playing);
-		Cmd("stick 1 0");
+		Cmd("stick 0.05 0");
 		Assert.Equal("Idle", animator.playing);
-		Cmd("stick -3 0");
+		Cmd("stick -1 0");
 		Assert.Equal("LeftWalk", animator.playing);
 		Cmd("stick 0 0");
 	}
