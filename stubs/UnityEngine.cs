@@ -165,7 +165,11 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		class Routine { public IEnumerator it; public float until; public int frame; public bool real; }
+		class Routine
+		{
+			public IEnumerator it; public float until; public int frame; public bool real;
+			public float now { get { return real ? Host.realtime : Host.time; } }
+		}
 		class Timer { public string method; public float next, rate; }
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		List<Routine> routines = new List<Routine>();
@@ -211,7 +215,7 @@ namespace UnityEngine
 			}
 			WaitForSeconds wait = r.it.Current as WaitForSeconds;
 			r.real = wait is WaitForSecondsRealtime;
-			r.until = (r.real ? Host.realtime : Host.time) + (wait == null ? 0 : wait.seconds);
+			r.until = r.now + (wait == null ? 0 : wait.seconds);
 			r.frame = Host.frame;
 			if (add) routines.Add(r);
 		}
@@ -228,7 +232,7 @@ namespace UnityEngine
 		internal void RunRoutinesAndTimers()
 		{
 			foreach (Routine r in routines.ToArray())
-				if (routines.Contains(r) && r.frame < Host.frame && (r.real ? Host.realtime : Host.time) >= r.until) Step(r, false);
+				if (routines.Contains(r) && r.frame < Host.frame && r.now >= r.until) Step(r, false);
 			foreach (Timer t in timers.ToArray())
 				if (gameObject.activeInHierarchy && Host.time >= t.next)
 				{
