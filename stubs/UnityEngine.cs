@@ -523,9 +523,7 @@ namespace UnityEngine
 
 	public class Sprite : Object { }
 
-	public class Renderer : Component { }
-
-	public class SpriteRenderer : Renderer { }
+	public class SpriteRenderer : Component { }
 
 	public class TextMesh : Component
 	{
