@@ -92,9 +92,9 @@ public class GamStats : MonoBehaviour
 			
 		}
 		
-		playername.text = PlayerPrefs.GetString("name").ToString();
-		lvlCompleteNameText.text = PlayerPrefs.GetString("name").ToString();
-		lvelFailednameText.text = PlayerPrefs.GetString("name").ToString();
+		playername.text = PlayerPrefs.GetString("name");
+		lvlCompleteNameText.text = PlayerPrefs.GetString("name");
+		lvelFailednameText.text = PlayerPrefs.GetString("name");
 	}
 	public void LoadMenu(int index){
 	
@@ -177,11 +177,9 @@ public class GamStats : MonoBehaviour
 				kill_count++;
 				totalkill.text = kill_count.ToString() + "/" + targettoKill.ToString();
 				
-				object[] dm;
+				GameObject[] sceneObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[];
 				
-				dm = FindObjectsOfType(typeof(GameObject)) as GameObject[] ;
-				
-				foreach( GameObject go in dm)
+				foreach( GameObject go in sceneObjects)
 				{
 					if( go.tag == "Enemy" )
 					{
