@@ -13,7 +13,7 @@ public class GUIFirstDirect : MonoBehaviour {
 	/// <summary>
 	/// Set once a sideways walk starts, this blocks the forward walk until release resets it.
 	/// </summary>
-	bool isLeft;
+	bool isWalkingSideways;
     void Start() {
 	        joystick = GameObject.Find("New joystick").GetComponent<EasyJoystick>();
    }
@@ -42,7 +42,7 @@ public class GUIFirstDirect : MonoBehaviour {
 		if(move.joystickName == "New joystick")
 		{
  			
-			isLeft=false;
+			isWalkingSideways=false;
 			 GetComponent<Animator>().Play (IdleAnimation);
 		}
 	}
@@ -50,18 +50,18 @@ public class GUIFirstDirect : MonoBehaviour {
 	{
 		if(move.joystickName == "New joystick")
 		{		
-			if (Mathf.Abs(move.joystickAxis.y) >0.1f && !isLeft) 
+			if (Mathf.Abs(move.joystickAxis.y) >0.1f && !isWalkingSideways) 
 			{
 				GetComponent<Animator>().Play (WalkAnimation);
 			}
 			else if(move.joystickAxis.x > 0.1f)
 			{
-				isLeft=true;
+				isWalkingSideways=true;
 				GetComponent<Animator>().Play (RightWalk);
 			}
 			else if(move.joystickAxis.x < -0.1f)
 			{
-				isLeft=true;
+				isWalkingSideways=true;
 				GetComponent<Animator>().Play (LeftWalk);
 			}
 		}
