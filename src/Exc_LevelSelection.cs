@@ -118,7 +118,7 @@ public class Exc_LevelSelection : MonoBehaviour {
 	
 	public void setGameObjectAtive(Button[] list, int n)
 	{
-		levels[(n)].gameObject.SetActive(true);
+		levels[n].gameObject.SetActive(true);
 	}
 	
 	public void setGameObjectFalse(Button[] mlist)

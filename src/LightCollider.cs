@@ -22,7 +22,7 @@ public class LightCollider : MonoBehaviour {
 	if(col.name == "Player"){
 			if(!entered)
 			{
-			Stat = GameObject.FindObjectOfType(typeof(GamStats)) as GamStats;
+			Stat = GameObject.FindObjectOfType<GamStats>();
 	
 					Stat.LoadMenu(2);
 				

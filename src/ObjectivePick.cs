@@ -39,7 +39,7 @@ public class ObjectivePick : MonoBehaviour {
 	
 	IEnumerator wait(){
 	yield return new WaitForSeconds(4f);
-		Stat = GameObject.FindObjectOfType(typeof(GamStats)) as GamStats;
+		Stat = GameObject.FindObjectOfType<GamStats>();
 		
 		Stat.LoadMenu(1);
 		objectivepicked.SetActive(false);
