@@ -240,7 +240,6 @@ public static class Scenes
 		follow.myplayer = Obj("myplayer");
 		follow.Playerpos = At("Playerpos", 1, 2, 3);
 		GameObject sprite = At("Multires", 3, 0, 10);
-		sprite.AddComponent<SpriteRenderer>();
 		sprite.AddComponent<Multires>();
 	}
 }

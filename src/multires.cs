@@ -7,7 +7,6 @@ using UnityEngine;
 public class Multires : MonoBehaviour {
 	float designWidth;
 	float designHeight;
-	SpriteRenderer render;
 
 	// Use this for initialization
 	void Start () {		
@@ -16,7 +15,6 @@ public class Multires : MonoBehaviour {
 		float screenWidth = Screen.width;
 		float screenHeight = Screen.height;
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
-		render = GetComponent<SpriteRenderer>();
 		// Factor is 0.6 times the aspect ratio, e.g. 1920x1080 gives 0.6 * 1.778, about 1.07.
 		float scaleX = transform.localScale.x * designHeight / designWidth * screenWidth / screenHeight;
 		transform.localScale = new Vector3(scaleX, transform.localScale.y, transform.localScale.z);

@@ -523,8 +523,6 @@ namespace UnityEngine
 
 	public class Sprite : Object { }
 
-	public class SpriteRenderer : Component { }
-
 	public class TextMesh : Component
 	{
 		public string text;
